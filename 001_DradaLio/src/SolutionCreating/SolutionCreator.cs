@@ -134,7 +134,7 @@ namespace DradaLio.SolutionCreating
 
             foreach (var directory in directories)
             {
-                var temp = directory.Split('\\');
+                var temp = directory.Split(Path.DirectorySeparatorChar);
                 var temp2 = temp[temp.Length - 1];
                 CopyFolder(directory, Path.Combine(outputFolder, temp2));
             }
