@@ -12,7 +12,6 @@ namespace DradaLio.Engine.Configuration
     {
         public DbmlDataSet()
         {
-            DataSetName = "DbmlDataSet";
             Namespace = "http://schemas.microsoft.com/linqtosql/dbml/2007";
             Database = Add(new DbmlTable<DatabaseRow>("Database", x => new DatabaseRow(x)), null, "Name", "Class");
             var table = Add(new DbmlTable<TableRow>("Table", x => new TableRow(x)), Database);
