@@ -46,9 +46,14 @@ namespace DradaLio
             }
         }
 
+        private static bool HasExtension(string schemaPath, params string[] extensions)
+        {
+            return extensions.Contains(Path.GetExtension(schemaPath).ToLower());
+        }
+
         private static string Supported(string schemaPath, params string[] extensions)
         {
-            if (!extensions.Contains(Path.GetExtension(schemaPath).ToLower()))
+            if (!HasExtension(schemaPath, extensions))
                 throw new NotSupportedException(Resources.Not_yet_supported);
             return schemaPath;
         }
@@ -63,7 +68,7 @@ namespace DradaLio
 
             // Only a .dbml has update checks for updatecheck to turn off.
             var unupdatable = DbmlSchemaExtractor.Instance.GetUnupdatableTypes(database.Tables);
-            if (unupdatable.Count > 0 && Path.GetExtension(schemaPath).ToLower() == ".dbml")
+            if (unupdatable.Count > 0 && HasExtension(schemaPath, ".dbml"))
                 Console.WriteLine("Tables with no version column that still check updates (run updatecheck): " + string.Join(", ", unupdatable));
             var camelNamed = DbmlSchemaExtractor.Instance.GetCamelNamedTypes(database.Tables);
             if (camelNamed.Count > 0)
@@ -87,7 +92,7 @@ namespace DradaLio
             var package = new Package();
             foreach (var pair in variables.Select(x => x.Split(new[] { '=' }, 2)))
                 package.Variables[pair[0]] = pair[1];
-            if (new[] { ".dll", ".exe" }.Contains(Path.GetExtension(schemaPath).ToLower()))
+            if (HasExtension(schemaPath, ".dll", ".exe"))
                 package.TemplateSourceType = TemplateSourceType.DataAssembly;
 
             var template = File.ReadAllText(templatePath);
