@@ -33,5 +33,17 @@ namespace DradaLio.Tests
             LocalStorage.DeleteAllFiles("storage-*.tmp");
             Assert.False(LocalStorage.Exists("storage-text.tmp"));
         }
+
+        [Fact]
+        public void FailedReadOrWriteLeavesTheFileFree()
+        {
+            var path = LocalStorage.GetPath("storage-failed.tmp");
+            File.WriteAllText(path, "<not-a-list/>");
+            Assert.ThrowsAny<System.Exception>(() => LocalStorage.ReadObject<List<string>>(path));
+            Assert.ThrowsAny<System.Exception>(() => LocalStorage.WriteObject(path, new List<object> { (System.Action)(() => { }) }));
+            LocalStorage.WriteObject(path, new List<string> { "a" });
+            Assert.Equal(new List<string> { "a" }, LocalStorage.ReadObject<List<string>>(path));
+            File.Delete(path);
+        }
     }
 }

@@ -152,26 +152,28 @@ namespace DradaLio.Engine.Components
         /// </summary>
         public static void WriteObject<T>(string filePath, T @object) where T : new()
         {
-            FileStream fs = new FileStream(filePath, FileMode.Create);
-            DataContractSerializer dcs = new DataContractSerializer(typeof(T));
-            dcs.WriteObject(fs, @object);
-            fs.Close();
+            using (FileStream fs = new FileStream(filePath, FileMode.Create))
+            {
+                DataContractSerializer dcs = new DataContractSerializer(typeof(T));
+                dcs.WriteObject(fs, @object);
+            }
         }
 
         public static T ReadObject<T>(string filePath)
         {
-            FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-            // New quotas limit string content to 8192 characters by default. Raising the limit
-            // lets long strings deserialize.
-            XmlDictionaryReaderQuotas qt = new XmlDictionaryReaderQuotas();
-            qt.MaxStringContentLength = int.MaxValue;
-            XmlReader rd = XmlDictionaryReader.CreateTextReader(fs, qt);
-            DataContractSerializer dcs = new DataContractSerializer(typeof(T));
-            // Passing true makes the serializer check that the root element matches T.
-            T result = (T)dcs.ReadObject(rd, true);
-            rd.Close();
-            fs.Close();
-            return result;
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+            {
+                // New quotas limit string content to 8192 characters by default. Raising the limit
+                // lets long strings deserialize.
+                XmlDictionaryReaderQuotas qt = new XmlDictionaryReaderQuotas();
+                qt.MaxStringContentLength = int.MaxValue;
+                using (XmlReader rd = XmlDictionaryReader.CreateTextReader(fs, qt))
+                {
+                    DataContractSerializer dcs = new DataContractSerializer(typeof(T));
+                    // Passing true makes the serializer check that the root element matches T.
+                    return (T)dcs.ReadObject(rd, true);
+                }
+            }
         }
 
     }

@@ -28,13 +28,13 @@ namespace DradaLio.Engine.Components
     {
         public static byte[] ReadBinaryFile(string path)
         {
-            FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-            BinaryReader rd = new BinaryReader(fs);
-            byte[] bytes = new byte[fs.Length];
-            rd.Read(bytes, 0, bytes.Length);
-            rd.Close();
-            fs.Close();
-            return bytes;
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
+            using (BinaryReader rd = new BinaryReader(fs))
+            {
+                byte[] bytes = new byte[fs.Length];
+                rd.Read(bytes, 0, bytes.Length);
+                return bytes;
+            }
         }
 
         /// <summary>
