@@ -134,9 +134,9 @@ namespace DradaLio.SolutionCreating
 
             foreach (var directory in directories)
             {
-                var temp = directory.Split(Path.DirectorySeparatorChar);
-                var temp2 = temp[temp.Length - 1];
-                CopyFolder(directory, Path.Combine(outputFolder, temp2));
+                var parts = directory.Split(Path.DirectorySeparatorChar);
+                var folderName = parts[parts.Length - 1];
+                CopyFolder(directory, Path.Combine(outputFolder, folderName));
             }
         }
     }

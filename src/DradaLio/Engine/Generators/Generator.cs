@@ -56,11 +56,11 @@ namespace DradaLio.Engine.Generators
                 if (i < tokens.Length - 1)
                 {
                     // Value[2] is the directive character, because every match starts with "<#".
-                    var genenrator = createGenerator(char.ToUpper(matches[i].Value[2]));
+                    var generator = createGenerator(char.ToUpper(matches[i].Value[2]));
                     var macro = ExtractMacro(matches[i].Value);
                     // The full macro text is passed so that generators can report it in
                     // exceptions.
-                    var generatedString = genenrator.Generate(macro, matches[i].Value);
+                    var generatedString = generator.Generate(macro, matches[i].Value);
                     sb.Append(generatedString);
                 }
             }
@@ -80,17 +80,17 @@ namespace DradaLio.Engine.Generators
             // default.
             if ("AOLER".IndexOf(text[2]) >= 0)
             {
-                var seperatory = macro.Value.Split(new char[] { ':' }, 3);
+                var parts = macro.Value.Split(new char[] { ':' }, 3);
 
-                if (seperatory[0].Length != 0)
+                if (parts[0].Length != 0)
                 {
-                    macro.LoopType = (LoopType)Enum.Parse(typeof(LoopType), seperatory[0]);
+                    macro.LoopType = (LoopType)Enum.Parse(typeof(LoopType), parts[0]);
                 }
 
                 // [N] becomes a newline and [T] a tab. For example, "AL:,[N]:body" gives
                 // LoopType.AL, the separator comma plus newline, and the body "body".
-                macro.Seperator = seperatory[1].Replace("[N]", Environment.NewLine).Replace("[T]", "\t");
-                macro.Value = seperatory[2];
+                macro.Separator = parts[1].Replace("[N]", Environment.NewLine).Replace("[T]", "\t");
+                macro.Value = parts[2];
 
                 // Removes one leading line break so a body written on the line after the header
                 // does not emit it.

@@ -62,7 +62,7 @@ namespace DradaLio.Engine.Generators.DataGenerators
                 sb.Append(generatedString);
                 if (i != list.Count - 1)
                 {
-                    sb.Append(macro.Seperator);
+                    sb.Append(macro.Separator);
                 }
             }
             return sb.ToString();

@@ -38,7 +38,7 @@ namespace DradaLio.Engine.Generators.ServiceGenerators
                 default:
                     throw new UnsupportedMacroException(macro, text, this);
             }
-            return string.Join(macro.Seperator, list.Select(x => Build(Package, _assembly, x, null, null, macro.Value)));
+            return string.Join(macro.Separator, list.Select(x => Build(Package, _assembly, x, null, null, macro.Value)));
         }
     }
 }

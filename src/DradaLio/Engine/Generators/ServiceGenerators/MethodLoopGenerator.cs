@@ -53,7 +53,7 @@ namespace DradaLio.Engine.Generators.ServiceGenerators
                 default:
                     throw new UnsupportedMacroException(macro, text, this);
             }
-            return string.Join(macro.Seperator, list.Select(x => Build(Package, _class.Assembly, _class, x, null, macro.Value)));
+            return string.Join(macro.Separator, list.Select(x => Build(Package, _class.Assembly, _class, x, null, macro.Value)));
         }
     }
 }

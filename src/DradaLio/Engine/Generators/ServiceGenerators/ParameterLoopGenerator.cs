@@ -22,7 +22,7 @@ namespace DradaLio.Engine.Generators.ServiceGenerators
         {
             if (macro.LoopType != LoopType.AL)
                 throw new UnsupportedMacroException(macro, text, this);
-            return string.Join(macro.Seperator, _method.Parameters.Select(x => Build(Package, _method.Class.Assembly, _method.Class, _method, x, macro.Value)));
+            return string.Join(macro.Separator, _method.Parameters.Select(x => Build(Package, _method.Class.Assembly, _method.Class, _method, x, macro.Value)));
         }
     }
 }

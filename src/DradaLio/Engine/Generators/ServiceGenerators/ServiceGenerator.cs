@@ -20,40 +20,40 @@ namespace DradaLio.Engine.Generators.ServiceGenerators
         {
             return Render(Directives, templateBody, directive =>
             {
-                Generator genenrator;
+                Generator generator;
                 switch (directive)
                 {
                     case 'B':
-                        genenrator = new AssemblyGenerator(package, assembly);
+                        generator = new AssemblyGenerator(package, assembly);
                         break;
                     case 'L':
-                        genenrator = new ClassLoopGenerator(package, assembly);
+                        generator = new ClassLoopGenerator(package, assembly);
                         break;
                     case 'C':
-                        genenrator = new ClassGenerator(package, @class);
+                        generator = new ClassGenerator(package, @class);
                         break;
                     case 'E':
-                        genenrator = new MethodLoopGenerator(package, @class);
+                        generator = new MethodLoopGenerator(package, @class);
                         break;
                     case 'M':
-                        genenrator = new MethodGenerator(package, method);
+                        generator = new MethodGenerator(package, method);
                         break;
                     case 'R':
-                        genenrator = new ParameterLoopGenerator(package, method);
+                        generator = new ParameterLoopGenerator(package, method);
                         break;
                     case 'P':
-                        genenrator = new ParameterGenerator(package, parameter);
+                        generator = new ParameterGenerator(package, parameter);
                         break;
                     case 'V':
-                        genenrator = new VariableGenerator(package);
+                        generator = new VariableGenerator(package);
                         break;
                     case '-':
-                        genenrator = new CommentGenerator(package);
+                        generator = new CommentGenerator(package);
                         break;
                     default:
                         throw new UnsupportedMacroException(directive);
                 }
-                return genenrator;
+                return generator;
             });
         }
     }

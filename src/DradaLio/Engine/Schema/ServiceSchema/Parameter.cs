@@ -37,9 +37,9 @@ namespace DradaLio.Engine.Schema.ServiceSchema
                 var genericArgument = string.Join(", ", arguments);
                 // A generic type's Name carries its arity suffix, e.g. Dictionary`2, before
                 // Convert.
-                var typeNameEx = InfoClassUtility.Convert(_type.Name);
+                var typeName = InfoClassUtility.Convert(_type.Name);
 
-                return string.Format("{0}<{1}>", typeNameEx, genericArgument);
+                return string.Format("{0}<{1}>", typeName, genericArgument);
             }
         }
     }
