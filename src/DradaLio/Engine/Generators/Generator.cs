@@ -60,8 +60,7 @@ namespace DradaLio.Engine.Generators
                     var macro = ExtractMacro(matches[i].Value);
                     // The full macro text is passed so that generators can report it in
                     // exceptions.
-                    var generatedString = generator.Generate(macro, matches[i].Value);
-                    sb.Append(generatedString);
+                    sb.Append(generator.Generate(macro, matches[i].Value));
                 }
             }
             return sb.ToString();

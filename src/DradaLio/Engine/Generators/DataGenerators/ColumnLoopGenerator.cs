@@ -58,8 +58,7 @@ namespace DradaLio.Engine.Generators.DataGenerators
             var sb = new StringBuilder();
             for (var i = 0; i < list.Count; i++)
             {
-                var generatedString = Build(Package, _table.Database, _table, list[i], macro.Value);
-                sb.Append(generatedString);
+                sb.Append(Build(Package, _table.Database, _table, list[i], macro.Value));
                 if (i != list.Count - 1)
                 {
                     sb.Append(macro.Separator);

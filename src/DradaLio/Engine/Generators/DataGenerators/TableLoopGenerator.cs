@@ -41,8 +41,7 @@ namespace DradaLio.Engine.Generators.DataGenerators
             var sb = new StringBuilder();
             for (var i = 0; i < list.Count; i++)
             {
-                var generatedString = Build(Package, list[i].Database, list[i], null, macro.Value);
-                sb.Append(generatedString);
+                sb.Append(Build(Package, list[i].Database, list[i], null, macro.Value));
                 if (i != list.Count - 1)
                 {
                     sb.Append(macro.Separator);

@@ -20,40 +20,29 @@ namespace DradaLio.Engine.Generators.ServiceGenerators
         {
             return Render(Directives, templateBody, directive =>
             {
-                Generator generator;
                 switch (directive)
                 {
                     case 'B':
-                        generator = new AssemblyGenerator(package, assembly);
-                        break;
+                        return new AssemblyGenerator(package, assembly);
                     case 'L':
-                        generator = new ClassLoopGenerator(package, assembly);
-                        break;
+                        return new ClassLoopGenerator(package, assembly);
                     case 'C':
-                        generator = new ClassGenerator(package, @class);
-                        break;
+                        return new ClassGenerator(package, @class);
                     case 'E':
-                        generator = new MethodLoopGenerator(package, @class);
-                        break;
+                        return new MethodLoopGenerator(package, @class);
                     case 'M':
-                        generator = new MethodGenerator(package, method);
-                        break;
+                        return new MethodGenerator(package, method);
                     case 'R':
-                        generator = new ParameterLoopGenerator(package, method);
-                        break;
+                        return new ParameterLoopGenerator(package, method);
                     case 'P':
-                        generator = new ParameterGenerator(package, parameter);
-                        break;
+                        return new ParameterGenerator(package, parameter);
                     case 'V':
-                        generator = new VariableGenerator(package);
-                        break;
+                        return new VariableGenerator(package);
                     case '-':
-                        generator = new CommentGenerator(package);
-                        break;
+                        return new CommentGenerator(package);
                     default:
                         throw new UnsupportedMacroException(directive);
                 }
-                return generator;
             });
         }
     }

@@ -154,8 +154,7 @@
   
           private Table ExtractTable(DbmlDataSet.TableRow tableRow, DbmlDataSet.TypeRow typeRow, Database database)
           {
-              var table = new Table(database, typeRow.Name);
-              return table;
+              return new Table(database, typeRow.Name);
           }
   
           private Database ExtractDatabase(DbmlDataSet dataSet)
