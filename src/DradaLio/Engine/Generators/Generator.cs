@@ -8,7 +8,7 @@ using DradaLio.Engine.Schema;
 namespace DradaLio.Engine.Generators
 {
     /// <summary>
-    /// Generator is abstract class that has reponsibility of deserting text with target value.
+    /// Generator is the abstract class responsible for replacing a macro's text with its target value.
     /// </summary>
     public abstract class Generator
     {
