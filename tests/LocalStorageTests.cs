@@ -11,10 +11,10 @@ namespace DradaLio.Tests
         public void FilesAndObjectsRoundTripUnderStorageDirectory()
         {
             LocalStorage.WriteAllText("storage-text.tmp", "text");
-            LocalStorage.WriteAllBytesInIsoratedStorage("storage-bytes.tmp", new byte[] { 1, 2 });
+            LocalStorage.WriteAllBytesInIsolatedStorage("storage-bytes.tmp", new byte[] { 1, 2 });
 
             Assert.Equal("text", LocalStorage.ReadAllText("storage-text.tmp"));
-            Assert.Equal(new byte[] { 1, 2 }, LocalStorage.ReadAllBytesInIsoratedStorage("storage-bytes.tmp"));
+            Assert.Equal(new byte[] { 1, 2 }, LocalStorage.ReadAllBytesInIsolatedStorage("storage-bytes.tmp"));
             LocalStorage.DeleteAllFiles("storage-*.tmp", Directory.GetFiles(LocalStorage.StorageDirectory, "storage-text.tmp"));
             Assert.True(LocalStorage.Exists("storage-text.tmp"));
             Assert.False(LocalStorage.Exists("storage-bytes.tmp"));

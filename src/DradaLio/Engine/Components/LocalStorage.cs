@@ -45,9 +45,9 @@ namespace DradaLio.Engine.Components
 
         public static string ReadAllText(string fileName) { return File.ReadAllText(StorageDirectory + fileName); }
 
-        public static void WriteAllBytesInIsoratedStorage(string fileName, byte[] bytes) { File.WriteAllBytes(StorageDirectory + fileName, bytes); }
+        public static void WriteAllBytesInIsolatedStorage(string fileName, byte[] bytes) { File.WriteAllBytes(StorageDirectory + fileName, bytes); }
 
-        public static byte[] ReadAllBytesInIsoratedStorage(string fileName) { return File.ReadAllBytes(StorageDirectory + fileName); }
+        public static byte[] ReadAllBytesInIsolatedStorage(string fileName) { return File.ReadAllBytes(StorageDirectory + fileName); }
 
         /// <summary>
         /// Unlike the methods above, this and ReadAllBytes take a full path and do not prefix
